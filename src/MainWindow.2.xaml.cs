@@ -18,6 +18,7 @@ using System.Threading;
 using System.Windows.Threading;
 using System.Drawing;
 using Alririo_Class;
+using static Alririo_Class.Alririo_ScreenSplit;
 using AutoUpgradeLib;
 using CreatorHub_2024.assets;
 using Point = System.Windows.Point;

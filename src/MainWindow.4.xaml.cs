@@ -1,6 +1,4 @@
 using Alririo_Class;
-using OEM_Driver;
-using OEM_Driver.ME;
 using System;
 using System.Drawing;
 using System.Management;

@@ -13,11 +13,8 @@ using System.Diagnostics;
 using System.Management;
 using System.Collections.Generic;
 using System.Linq;
-using AlririoMacAddressLib;
 using System.Windows.Threading;
-using AutoUpgradeTool;
 using System.Numerics;
-using System.Windows.Controls.DataVisualization.Charting;
 using System.Windows.Shell;
 using System.Globalization;
 using PersistentWindowsApp.Models;
@@ -58,6 +55,7 @@ namespace CreatorHub_2024
                             IsCloneMode = Alririo_ReadEDID.Get_Monitor_IsClone_List()[t],
                             Clone_index = Alririo_ReadEDID.Get_Monitor_CloneIndex_List()[t],
                             FullPath_Device_ID = Alririo_ReadEDID.Get_Monitor_FullPath_DeviceID_List()[t],
+                            Monitor_Index = t,
                         });
                         Curr_Connect_ConceptD_num++;
                         re = 0;
@@ -423,6 +421,7 @@ namespace CreatorHub_2024
             if (firstCheckGPULoading == true)
             {
                 Thread.Sleep(50);
+                firstCheckGPULoading = false;
             }
             else
             {

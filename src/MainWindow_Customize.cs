@@ -7,13 +7,10 @@ using System.Windows.Interop;
 using Forms = System.Windows.Forms;
 using Color = System.Drawing.Color;
 using System.Management;
+using Alririo_Class;
 using static CreatorHub_2024.MainWindow;
-using static Alririo_Class.Customized_Function_Value;
-using static Alririo_Class.Alririo_Customized_CloneMode;
 using static Alririo_Class.AlririoReadWriteRegistry;
-using static Alririo_Class.GetRegSz;
 using System.Runtime.Remoting;
-using static AutoUpgradeTool.SoftwareUpgrade;
 using Path = System.IO.Path;
 using static Alririo_Class.Alririo_ScreenSplit;
 

@@ -87,7 +87,8 @@ namespace CreatorHub_2024.assets
 
         private void SaveButton_Click(object sender, RoutedEventArgs e)
         {
-
+            // The settings are stored when a layout is picked, so saving keeps them and closes.
+            this.Close();
         }
 
         private void ApplyButton_Click(object sender, RoutedEventArgs e)
