@@ -158,8 +158,9 @@ namespace CreatorHub_2024
         private void ApplyPreviousSetting2SelectedMonitor()
         {
             GetPreviousSetting();
-            // The customised layout's button is usable once a customised layout was stored.
-            pre_btn13_IsEnabled = pre_type == 14 || pre_cust_type != 0;
+            // The customised layout's button is usable when splitting was on with a customised
+            // layout stored.
+            pre_btn13_IsEnabled = f_pre_enable && (pre_type == 14 || pre_cust_type != 0);
             SplitScreen_13_RadioBtn.IsEnabled = pre_btn13_IsEnabled;
             // The back button's restore checks the button of the stored type (button 01 when
             // splitting was off) and writes the same values back.
@@ -215,6 +216,8 @@ namespace CreatorHub_2024
                 timer.Stop();
                 if (VersionCheckOnStartup && IsNewVersionAvailable())
                 {
+                    // Closing the Setting window then gives pop_setting a fresh one.
+                    AutoUpdater.UpdateFormCloseChanged += RebackMainPage;
                     ShowQueryResult(this, EventArgs.Empty);
                 }
             };
