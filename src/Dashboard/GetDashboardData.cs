@@ -11,6 +11,8 @@ namespace Dashboard
     /// </summary>
     public static class GetDashboardData
     {
+        // The polling task asks on every pass; the modules' speed does not change while it runs.
+        private static readonly Lazy<Task<double>> ramFrequency = new Lazy<Task<double>>(() => Task.Run(() => QueryWmi("SELECT Speed FROM Win32_PhysicalMemory", "Speed").DefaultIfEmpty(0).Max()));
         private static readonly Lazy<double> maxClockSpeed = new Lazy<double>(() => QueryWmi("SELECT MaxClockSpeed FROM Win32_Processor", "MaxClockSpeed").Max());
 
         public static class CPUInformation
@@ -42,10 +44,7 @@ namespace Dashboard
         /// <summary>
         /// The memory's speed in MHz (the fastest module).
         /// </summary>
-        public static Task<double> GetRAMFrequency()
-        {
-            return Task.Run(() => QueryWmi("SELECT Speed FROM Win32_PhysicalMemory", "Speed").DefaultIfEmpty(0).Max());
-        }
+        public static Task<double> GetRAMFrequency() => ramFrequency.Value;
 
         private static double[] QueryWmi(string query, string property)
         {
