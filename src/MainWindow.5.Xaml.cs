@@ -104,6 +104,8 @@ namespace CreatorHub_2024
                             SplitScreen_13_RadioBtn.IsChecked = true;
                         }
                         else Console.WriteLine("Not in the support list.");
+                        // Checking a button raises no Click, so the stored type is applied here.
+                        SplitScreen_idx = pre_type; current_select_PartitionType = (uint)pre_type; SplitScreen_partition_changed();
                     }
                     else
                     {

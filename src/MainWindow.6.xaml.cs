@@ -149,6 +149,9 @@ namespace CreatorHub_2024
                 Screen_Width[i] = Alririo_ScreenSplit.alririo_get_WorkingArea_Right(i) - Screen_X[i];
                 Screen_Height[i] = Alririo_ScreenSplit.alririo_get_WorkingArea_Bottom(i) - Screen_Y[i];
             }
+            // Indices may have been renumbered: the stored split goes to the monitor that now
+            // shows the window.
+            if (SplitScreen_f) { Disable_ScreenSplit(); ApplyPreviousSetting2SelectedMonitor(); }
         }
 
         /// <summary>
@@ -158,9 +161,8 @@ namespace CreatorHub_2024
         private void ApplyPreviousSetting2SelectedMonitor()
         {
             GetPreviousSetting();
-            // The customised layout's button is usable when splitting was on with a customised
-            // layout stored.
-            pre_btn13_IsEnabled = f_pre_enable && (pre_type == 14 || pre_cust_type != 0);
+            // The customised layout's button is usable whenever a customised layout is stored.
+            pre_btn13_IsEnabled = pre_type == 14 || pre_cust_type != 0;
             SplitScreen_13_RadioBtn.IsEnabled = pre_btn13_IsEnabled;
             // The back button's restore checks the button of the stored type (button 01 when
             // splitting was off) and writes the same values back.
@@ -174,6 +176,11 @@ namespace CreatorHub_2024
                 Enable_ScreenSplit();
             }
         }
+
+        /// <summary>
+        /// Closing by Alt+F4 or the taskbar ends the program as the close button does.
+        /// </summary>
+        private void MainWindow_Closed(object sender, EventArgs e) => WCCloseButton_Click(sender, null);
 
         private void ShowMainWindow()
         {

@@ -79,6 +79,8 @@ namespace CreatorHub_2024
                 AlririoMCCS_API.FreePhysicalMonitor();
                 MCCS_status = AlririoMCCS_API.init_MCCS(ConceptD_Monitor_Connected_List[Target_Calibration_Monitor_Index].Monitor_Index, ConceptD_Monitor_Connected_List[Target_Calibration_Monitor_Index].Device_Name, ConceptD_Monitor_Connected_List[Target_Calibration_Monitor_Index].IsCloneMode, ConceptD_Monitor_Connected_List[Target_Calibration_Monitor_Index].Clone_index);
             }
+            // The split page keeps reading its settings under the model of the monitor in use.
+            if (MNT_index < Alririo_ReadEDID.Get_Monitor_ModelName_List().Count) Curr_Model = Alririo_ReadEDID.Get_Monitor_ModelName_List()[MNT_index];
         }
         #region Dashboard animation control 
 

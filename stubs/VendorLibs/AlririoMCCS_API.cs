@@ -1,7 +1,7 @@
 // Stand-in for the maker's Alririo_Class library, which can't be had: the commands sent to the
 // monitor over its control channel (MCCS). The monitor is a device, so this is a plain stand-in:
-// it records which display is addressed and the last value sent, and writes a trace line for
-// each command. Nothing reaches a real monitor.
+// it records which display is addressed and writes a trace line for each command. Nothing
+// reaches a real monitor.
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
@@ -12,9 +12,6 @@ namespace Alririo_Class
     {
         private static string addressedDevice;
         private static int addressedIndex = -1;
-
-        private static int lastColorSpace = -1;
-        private static int lastCalibrationMode = -1;
 
         /// <summary>
         /// Addresses a monitor. Returns 0 when a display of that name exists, otherwise -1.
@@ -33,13 +30,11 @@ namespace Alririo_Class
 
         public static void Monitor_Set_ColorSpace(int colorSpace)
         {
-            lastColorSpace = colorSpace;
             Trace.WriteLine($"MCCS: monitor {addressedIndex} ({addressedDevice}) colour space {colorSpace}");
         }
 
         public static void Monitor_Set_Calibration_Mode(int mode)
         {
-            lastCalibrationMode = mode;
             Trace.WriteLine($"MCCS: monitor {addressedIndex} ({addressedDevice}) calibration mode {mode}");
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the maker's Alririo_Class library, which can't be had: the monitors' identity
-// data. It lists one entry per display that Windows Forms reports, with the identity that
-// Windows keeps for its monitor (WMI root\wmi WmiMonitorID). It does not read the raw EDID.
+// data. It lists one entry per active monitor of each display that Windows Forms reports (a
+// duplicated, clone, display drives two), with the identity that Windows keeps for that monitor
+// (WMI root\wmi WmiMonitorID). It does not read the raw EDID.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -55,7 +56,7 @@ namespace Alririo_Class
         private static extern bool EnumDisplaySettings(string deviceName, int modeNum, ref DEVMODE devMode);
 
         /// <summary>
-        /// Rebuilds every list, one entry per display in Screen.AllScreens order.
+        /// Rebuilds every list, one entry per active monitor, displays in Screen.AllScreens order.
         /// </summary>
         public static void AlririoListConnectMonitor()
         {
@@ -66,41 +67,52 @@ namespace Alririo_Class
 
             Dictionary<string, ManagementBaseObject> monitorIDs = ReadWmiMonitorIDs();
             Screen[] screens = Screen.AllScreens;
-            for (int i = 0; i < screens.Length; i++)
+            foreach (Screen screen in screens)
             {
-                Screen screen = screens[i];
-                DISPLAY_DEVICE driver = MonitorOf(screen.DeviceName, 0);
-                DISPLAY_DEVICE path = MonitorOf(screen.DeviceName, 1);
-                // The interface path reads \\?\DISPLAY#ACR0A1B#5&1a2b&0&UID4353#{...}; its middle
-                // parts are the PnP instance that WmiMonitorID names.
-                string[] parts = (path.DeviceID ?? "").Split('#');
-                string instance = parts.Length > 2 ? "DISPLAY\\" + parts[1] + "\\" + parts[2] : "";
-                monitorIDs.TryGetValue(instance.ToUpperInvariant(), out ManagementBaseObject id);
+                List<uint> active = new List<uint>();
+                for (uint j = 0; MonitorOf(screen.DeviceName, j, 0) is DISPLAY_DEVICE monitor; j++)
+                {
+                    // DISPLAY_DEVICE_ACTIVE
+                    if ((monitor.StateFlags & 0x1) != 0) active.Add(j);
+                }
+                // A display with no monitor listed still gets its entry.
+                if (active.Count == 0) active.Add(0);
+                for (int position = 0; position < active.Count; position++)
+                {
+                    DISPLAY_DEVICE driver = MonitorOf(screen.DeviceName, active[position], 0) ?? new DISPLAY_DEVICE();
+                    DISPLAY_DEVICE path = MonitorOf(screen.DeviceName, active[position], 1) ?? new DISPLAY_DEVICE();
+                    // The interface path reads \\?\DISPLAY#ACR0A1B#5&1a2b&0&UID4353#{...}; its
+                    // middle parts are the PnP instance that WmiMonitorID names.
+                    string[] parts = (path.DeviceID ?? "").Split('#');
+                    string instance = parts.Length > 2 ? "DISPLAY\\" + parts[1] + "\\" + parts[2] : "";
+                    monitorIDs.TryGetValue(instance.ToUpperInvariant(), out ManagementBaseObject id);
 
-                DEVMODE mode = new DEVMODE { dmSize = (short)Marshal.SizeOf<DEVMODE>() };
-                EnumDisplaySettings(screen.DeviceName, -1, ref mode);
-                int partner = Array.FindIndex(screens, s => s != screen && s.Bounds == screen.Bounds);
+                    DEVMODE mode = new DEVMODE { dmSize = (short)Marshal.SizeOf<DEVMODE>() };
+                    EnumDisplaySettings(screen.DeviceName, -1, ref mode);
 
-                modelNames.Add(id != null ? WmiText(id["UserFriendlyName"]) : (driver.DeviceString ?? ""));
-                deviceIDs.Add(instance);
-                deviceNames.Add(screen.DeviceName);
-                isClone.Add(partner != -1);
-                // 1-based number of the display it mirrors, so that 0 stays "not cloned".
-                cloneIndex.Add(partner + 1);
-                fullPathDeviceIDs.Add(path.DeviceID ?? "");
-                timings.Add($"{screen.Bounds.Width}x{screen.Bounds.Height}@{mode.dmDisplayFrequency}Hz");
-                resolutions.Add($"{screen.Bounds.Width}x{screen.Bounds.Height}");
-                coordinates.Add($"{screen.Bounds.X},{screen.Bounds.Y}");
-                serialNumbers.Add(id != null ? WmiText(id["SerialNumberID"]) : "");
-                driverIDs.Add(driver.DeviceID ?? "");
+                    modelNames.Add(id != null ? WmiText(id["UserFriendlyName"]) : (driver.DeviceString ?? ""));
+                    deviceIDs.Add(instance);
+                    deviceNames.Add(screen.DeviceName);
+                    // A source that drives more than one monitor is a clone; 0 is its first monitor.
+                    isClone.Add(active.Count > 1);
+                    cloneIndex.Add(position);
+                    fullPathDeviceIDs.Add(path.DeviceID ?? "");
+                    timings.Add($"{screen.Bounds.Width}x{screen.Bounds.Height}@{mode.dmDisplayFrequency}Hz");
+                    resolutions.Add($"{screen.Bounds.Width}x{screen.Bounds.Height}");
+                    coordinates.Add($"{screen.Bounds.X},{screen.Bounds.Y}");
+                    serialNumbers.Add(id != null ? WmiText(id["SerialNumberID"]) : "");
+                    driverIDs.Add(driver.DeviceID ?? "");
+                }
             }
         }
 
-        private static DISPLAY_DEVICE MonitorOf(string adapterName, uint flags)
+        /// <summary>
+        /// Monitor number j of a display (flags 1: its interface path as DeviceID), or null.
+        /// </summary>
+        private static DISPLAY_DEVICE? MonitorOf(string adapterName, uint j, uint flags)
         {
             DISPLAY_DEVICE device = new DISPLAY_DEVICE { cb = Marshal.SizeOf<DISPLAY_DEVICE>() };
-            EnumDisplayDevices(adapterName, 0, ref device, flags);
-            return device;
+            return EnumDisplayDevices(adapterName, j, ref device, flags) ? device : null;
         }
 
         /// <summary>

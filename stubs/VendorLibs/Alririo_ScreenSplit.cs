@@ -2,8 +2,8 @@
 // It keeps each monitor's template and shifts, reads the working areas, and watches window
 // drags: while a window is dragged by its title bar over a monitor whose template is not 0, it
 // calls the registered callback with monitor, template and the region under the cursor
-// ("M" "P" "R", region 0 when the drag ends), and with "ESC" when Esc is pressed during the drag.
-// It does not move the dropped window into the region.
+// ("M" "P" "R"). When the drag ends it sends "ESC" if Esc cancelled it, else moves and sizes the
+// dropped window to the region it was in, and then sends region 0.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -36,7 +36,9 @@ namespace Alririo_Class
         [DllImport("user32.dll")]
         private static extern short GetAsyncKeyState(int key);
 
-        private static readonly Dictionary<int, string> deviceNames = new Dictionary<int, string>();
+        [DllImport("user32.dll")]
+        private static extern bool SetWindowPos(IntPtr hwnd, IntPtr insertAfter, int x, int y, int cx, int cy, uint flags);
+
         private static readonly Dictionary<int, uint> templates = new Dictionary<int, uint>();
         private static readonly Dictionary<int, uint> customizeBase = new Dictionary<int, uint>();
         private static readonly Dictionary<int, int> shift1 = new Dictionary<int, int>();
@@ -50,14 +52,14 @@ namespace Alririo_Class
         private static IntPtr hook = IntPtr.Zero;
         private static Timer dragTimer;
         private static string lastNotice;
-        private static bool escDown;
+        // The region under the cursor at the last tick, in screen coordinates.
+        private static Rectangle? dropRegion;
 
         /// <summary>
-        /// Registers the device name of a monitor index. Returns 0 when that display exists.
+        /// Returns 0 when monitor index id shows on a display.
         /// </summary>
         public static int init_ScreenSplit(int id, string deviceName)
         {
-            deviceNames[id] = deviceName;
             return ScreenOf(id) != null ? 0 : -1;
         }
 
@@ -71,10 +73,18 @@ namespace Alririo_Class
         {
             templates[monitor] = template;
             List<string> models = Alririo_ReadEDID.Get_Monitor_ModelName_List();
-            if (template == 14 && !customizeBase.ContainsKey(monitor) && monitor < models.Count)
+            if (template == 14 && monitor < models.Count)
             {
-                // A customised layout stored in an earlier run: its base template is in the registry.
-                customizeBase[monitor] = (uint)AlririoReadWriteRegistry.Alririo_Get_SplitType_from_Registry_Customized(models[monitor], Alririo_ReadEDID.Get_Monitor_DriverID_List()[monitor]);
+                // A customised layout stored for this monitor: its base and shifts are the
+                // registry's. Otherwise the values last sent stay.
+                string driverID = Alririo_ReadEDID.Get_Monitor_DriverID_List()[monitor];
+                int stored = AlririoReadWriteRegistry.Alririo_Get_SplitType_from_Registry_Customized(models[monitor], driverID);
+                if (stored != 0)
+                {
+                    customizeBase[monitor] = (uint)stored;
+                    shift1[monitor] = AlririoReadWriteRegistry.Alririo_Get_CustomizeValue1_from_Registry(models[monitor], driverID);
+                    shift2[monitor] = AlririoReadWriteRegistry.Alririo_Get_CustomizeValue2_from_Registry(models[monitor], driverID);
+                }
             }
             if (template != 0)
             {
@@ -82,7 +92,14 @@ namespace Alririo_Class
             }
         }
 
-        public static void alririo_set_screensplit_forCustomize(int monitor, uint template) => customizeBase[monitor] = template;
+        /// <summary>
+        /// The monitor's template becomes the customised one (14) on this base.
+        /// </summary>
+        public static void alririo_set_screensplit_forCustomize(int monitor, uint template)
+        {
+            templates[monitor] = 14;
+            customizeBase[monitor] = template;
+        }
 
         public static void alririo_set_Customize_shift_1(int monitor, int template, int value) => shift1[monitor] = value;
 
@@ -96,17 +113,13 @@ namespace Alririo_Class
         public static int alririo_get_WorkingArea_Bottom(int monitor) => ScreenOf(monitor)?.WorkingArea.Bottom ?? 0;
 
         /// <summary>
-        /// The index of the other monitor with the same bounds, else -1.
+        /// The index of another monitor shown by the same display (a clone), else -1.
         /// </summary>
         public static int alririo_ScreenSplit_detect_if_clone_mode(int monitor)
         {
-            Screen screen = ScreenOf(monitor);
-            if (screen == null) return -1;
-            foreach (int other in deviceNames.Keys)
-            {
-                if (other != monitor && ScreenOf(other)?.Bounds == screen.Bounds) return other;
-            }
-            return -1;
+            List<string> names = Alririo_ReadEDID.Get_Monitor_DeviceName_List();
+            if (monitor >= names.Count) return -1;
+            return Enumerable.Range(0, names.Count).FirstOrDefault(other => other != monitor && names[other] == names[monitor], -1);
         }
 
         public static void ScreenSplit_SetCallback(Callback handler) => callback = handler;
@@ -120,6 +133,7 @@ namespace Alririo_Class
                 UnhookWinEvent(hook);
                 hook = IntPtr.Zero;
             }
+            templates.Clear();
         }
 
         public static void alririo_unhook_Mouse_event()
@@ -128,9 +142,13 @@ namespace Alririo_Class
             lastNotice = null;
         }
 
+        /// <summary>
+        /// The display of monitor index i in the monitor list; an index past the list has none.
+        /// </summary>
         private static Screen ScreenOf(int monitor)
         {
-            return deviceNames.TryGetValue(monitor, out string name) ? Screen.AllScreens.FirstOrDefault(s => s.DeviceName == name) : null;
+            List<string> names = Alririo_ReadEDID.Get_Monitor_DeviceName_List();
+            return monitor < names.Count ? Screen.AllScreens.FirstOrDefault(s => s.DeviceName == names[monitor]) : null;
         }
 
         /// <summary>
@@ -158,12 +176,22 @@ namespace Alririo_Class
                     dragTimer.Tick += (sender, e) => TrackDrag();
                 }
                 lastNotice = null;
-                escDown = false;
+                dropRegion = null;
                 dragTimer.Start();
             }
             else if (dragTimer != null && dragTimer.Enabled)
             {
                 dragTimer.Stop();
+                if ((GetAsyncKeyState(VK_ESCAPE) & 0x8000) != 0)
+                {
+                    // Esc cancelled the move.
+                    Notify("ESC");
+                }
+                else if (dropRegion is Rectangle region)
+                {
+                    // SWP_NOZORDER | SWP_NOACTIVATE: the dropped window fills its region.
+                    SetWindowPos(hwnd, IntPtr.Zero, region.X, region.Y, region.Width, region.Height, 0x0004 | 0x0010);
+                }
                 ClearRegion();
             }
         }
@@ -182,32 +210,27 @@ namespace Alririo_Class
 
         private static void TrackDrag()
         {
-            bool esc = (GetAsyncKeyState(VK_ESCAPE) & 0x8000) != 0;
-            if (esc && !escDown)
-            {
-                Notify("ESC");
-            }
-            escDown = esc;
-
             Point cursor = Cursor.Position;
-            foreach (KeyValuePair<int, string> monitor in deviceNames.Where(m => m.Key <= 9))
+            dropRegion = null;
+            for (int monitor = 0; monitor < Math.Min(10, Alririo_ReadEDID.Get_Monitor_DeviceName_List().Count); monitor++)
             {
-                Screen screen = ScreenOf(monitor.Key);
+                Screen screen = ScreenOf(monitor);
                 if (screen == null || !screen.Bounds.Contains(cursor)) continue;
-                if (!templates.TryGetValue(monitor.Key, out uint template) || template == 0) continue;
+                if (!templates.TryGetValue(monitor, out uint template) || template == 0) continue;
 
                 int s1 = 0, s2 = 0;
                 if (template == 14)
                 {
                     // A customised monitor is drawn with its base template and its shifts.
-                    customizeBase.TryGetValue(monitor.Key, out template);
-                    shift1.TryGetValue(monitor.Key, out s1);
-                    shift2.TryGetValue(monitor.Key, out s2);
+                    customizeBase.TryGetValue(monitor, out template);
+                    shift1.TryGetValue(monitor, out s1);
+                    shift2.TryGetValue(monitor, out s2);
                 }
                 Rectangle area = screen.WorkingArea;
-                int[][] regions = Regions(template, area.Width, area.Height, s1, s2);
-                int region = Array.FindIndex(regions, r => new Rectangle(area.X + r[0], area.Y + r[1], r[2], r[3]).Contains(cursor)) + 1;
-                string notice = monitor.Key.ToString() + template.ToString() + region.ToString();
+                Rectangle[] regions = Regions(template, area.Width, area.Height, s1, s2).Select(r => new Rectangle(area.X + r[0], area.Y + r[1], r[2], r[3])).ToArray();
+                int region = Array.FindIndex(regions, r => r.Contains(cursor)) + 1;
+                if (region != 0) dropRegion = regions[region - 1];
+                string notice = monitor.ToString() + template.ToString() + region.ToString();
                 if (notice != lastNotice && (region != 0 || lastNotice != null))
                 {
                     Notify(notice);
