@@ -69,26 +69,25 @@ namespace Alririo_Class
             Screen[] screens = Screen.AllScreens;
             foreach (Screen screen in screens)
             {
-                List<uint> active = new List<uint>();
+                List<(uint number, DISPLAY_DEVICE driver)> active = new List<(uint, DISPLAY_DEVICE)>();
                 for (uint j = 0; MonitorOf(screen.DeviceName, j, 0) is DISPLAY_DEVICE monitor; j++)
                 {
                     // DISPLAY_DEVICE_ACTIVE
-                    if ((monitor.StateFlags & 0x1) != 0) active.Add(j);
+                    if ((monitor.StateFlags & 0x1) != 0) active.Add((j, monitor));
                 }
                 // A display with no monitor listed still gets its entry.
-                if (active.Count == 0) active.Add(0);
+                if (active.Count == 0) active.Add((0, new DISPLAY_DEVICE()));
+                DEVMODE mode = new DEVMODE { dmSize = (short)Marshal.SizeOf<DEVMODE>() };
+                EnumDisplaySettings(screen.DeviceName, -1, ref mode);
                 for (int position = 0; position < active.Count; position++)
                 {
-                    DISPLAY_DEVICE driver = MonitorOf(screen.DeviceName, active[position], 0) ?? new DISPLAY_DEVICE();
-                    DISPLAY_DEVICE path = MonitorOf(screen.DeviceName, active[position], 1) ?? new DISPLAY_DEVICE();
+                    DISPLAY_DEVICE driver = active[position].driver;
+                    DISPLAY_DEVICE path = MonitorOf(screen.DeviceName, active[position].number, 1) ?? new DISPLAY_DEVICE();
                     // The interface path reads \\?\DISPLAY#ACR0A1B#5&1a2b&0&UID4353#{...}; its
                     // middle parts are the PnP instance that WmiMonitorID names.
                     string[] parts = (path.DeviceID ?? "").Split('#');
                     string instance = parts.Length > 2 ? "DISPLAY\\" + parts[1] + "\\" + parts[2] : "";
                     monitorIDs.TryGetValue(instance.ToUpperInvariant(), out ManagementBaseObject id);
-
-                    DEVMODE mode = new DEVMODE { dmSize = (short)Marshal.SizeOf<DEVMODE>() };
-                    EnumDisplaySettings(screen.DeviceName, -1, ref mode);
 
                     modelNames.Add(id != null ? WmiText(id["UserFriendlyName"]) : (driver.DeviceString ?? ""));
                     deviceIDs.Add(instance);
