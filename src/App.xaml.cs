@@ -57,7 +57,10 @@ namespace CreatorHub_2024
                         }
                     }
                 }
-
+                // The mutex shows a first copy is running even when none of its windows has a
+                // handle yet, so this copy ends either way.
+                Shutdown();
+                return;
             }
 
             // Runs before base.OnStartup, so the calibrator is closed before the StartupUri window
@@ -146,7 +149,8 @@ namespace CreatorHub_2024
                 case "it": return "it";
                 case "ja": return "ja";
                 case "ko": return "ko";
-                case "no": return "no";
+                case "no":
+                case "nb": return "no";
                 case "pl": return "pl";
                 case "pt":
                     return cultureName == "pt-BR" ? "pt-BR" : "pt";

@@ -637,12 +637,11 @@ namespace CreatorHub_2024
         private void ColorSpace_Left_Btn_Click(object sender, RoutedEventArgs e)
         {  
             Boolean IsBTN = (sender is System.Windows.Controls.Button); 
-            // The post-decrement compares the old value. For example, index 3 becomes 2, the test
-            // 3 > 1 passes, and DCI-P3 is applied. The index is decremented whenever IsBTN holds,
-            // even when the test fails.
-            if (IsBTN & (ColorSpaceIndex--) > 1)
+            // The index moves only when a lower mode exists. For example, index 3 becomes 2 and
+            // DCI-P3 is applied; at AdobeRGB (1) nothing changes.
+            if (IsBTN && ColorSpaceIndex > 1)
             {
-                switch (ColorSpaceIndex)
+                switch (--ColorSpaceIndex)
                 {                  
                     case 1: this.ColorSpace_AdobeRGB_Btn_Click(sender, e); break;
                     case 2: this.ColorSpace_DCIP3_Btn_Click(sender, e); break;
@@ -655,11 +654,11 @@ namespace CreatorHub_2024
         private void ColorSpace_Right_Btn_Click(object sender, RoutedEventArgs e)
         {
             Boolean IsBTN = (sender is System.Windows.Controls.Button);         
-            // The post-increment compares the old value. For example, index 4 becomes 5, the test
-            // 4 < 5 passes, and custom mode is applied.
-            if (IsBTN & (ColorSpaceIndex++) < 5)
+            // The index moves only when a higher mode exists. For example, index 4 becomes 5 and
+            // custom mode is applied; at custom (5) nothing changes.
+            if (IsBTN && ColorSpaceIndex < 5)
             {
-                switch (ColorSpaceIndex)
+                switch (++ColorSpaceIndex)
                 {              
                     case 1: this.ColorSpace_AdobeRGB_Btn_Click(sender, e); break;
                     case 2: this.ColorSpace_DCIP3_Btn_Click(sender, e); break;

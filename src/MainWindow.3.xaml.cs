@@ -196,11 +196,18 @@ namespace CreatorHub_2024
             Alririo_Class.Alririo_ScreenSplit.alririo_unhook_Mouse_event();
         }
 
+        // The labels of the open preview draw with this collection's font, so it and its memory
+        // are kept until the next preview's setup releases them.
+        private PrivateFontCollection fount_customize;
+        private IntPtr pointerFont;
+
         private void ShowPreview_Text_Font_setting()
         {
             //ShowPreview_Text_Font_setting -s
             int font_ind = 0;
-            PrivateFontCollection fount_customize = new PrivateFontCollection();
+            fount_customize?.Dispose();
+            System.Runtime.InteropServices.Marshal.FreeCoTaskMem(pointerFont);
+            fount_customize = new PrivateFontCollection();
             Assembly a = Assembly.GetExecutingAssembly();
             String[] _names = a.GetManifestResourceNames();
             // The last resource whose name contains the font file name is used. If none matches,
@@ -218,7 +225,7 @@ namespace CreatorHub_2024
             fontStream.Close();
             // AddMemoryFont takes a pointer to unmanaged memory, so the font bytes are copied into
             // a CoTaskMem block first.
-            IntPtr pointerFont = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(fontdata.Length);
+            pointerFont = System.Runtime.InteropServices.Marshal.AllocCoTaskMem(fontdata.Length);
             System.Runtime.InteropServices.Marshal.Copy(fontdata, 0, pointerFont, fontdata.Length);
             fount_customize.AddMemoryFont(pointerFont, fontdata.Length);
 
@@ -226,14 +233,14 @@ namespace CreatorHub_2024
             for (int i = 0; i < hint_text.Length; i++)
             {
                 hint_text[i] = new System.Windows.Forms.Label();
-                hint_text[i].Font = new System.Drawing.Font("Calibri", 120);
+                // GDI+ draws the label, as GDI does not see a font added from memory.
+                hint_text[i].UseCompatibleTextRendering = true;
+                hint_text[i].Font = new System.Drawing.Font(fount_customize.Families[0], 120);
                 hint_text[i].ForeColor = System.Drawing.Color.White;
                 hint_text[i].AutoSize = false;
                 hint_text[i].TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
                 hint_text[i].Dock = System.Windows.Forms.DockStyle.None;
             }
-
-            System.Runtime.InteropServices.Marshal.FreeCoTaskMem(pointerFont);
             //ShowPreview_Text_Font_setting -e
         }
 

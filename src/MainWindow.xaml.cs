@@ -282,8 +282,9 @@ namespace CreatorHub_2024
 
             try
             {
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_VideoController");
-                foreach (ManagementObject obj in searcher.Get())
+                using ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from Win32_VideoController");
+                using ManagementObjectCollection results = searcher.Get();
+                foreach (ManagementObject obj in results)
                 {
                     string name = obj["Name"]?.ToString() ?? "Unknown";
                     string vendor = obj["AdapterCompatibility"]?.ToString() ?? "Unknown";
@@ -446,6 +447,8 @@ namespace CreatorHub_2024
                             total += group[1].NextValue();
                         }
                         catch { }
+                        // The counters are built anew on every pass, so each is released once read.
+                        if (group != null) foreach (PerformanceCounter counter in group) counter.Dispose();
                     }
                 }
                 // Several engines can each report load, so the sum can exceed 100. For example, 70
