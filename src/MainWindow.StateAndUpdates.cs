@@ -17,7 +17,7 @@ using Forms = System.Windows.Forms;
 namespace CreatorHub_2024
 {
     /// <summary>
-    /// MainWindow's core part: its state, its start, and the steps that the other parts call.
+    /// MainWindow's state, its constructor, display changes and the update check.
     /// </summary>
     public partial class MainWindow : Window
     {

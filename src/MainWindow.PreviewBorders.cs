@@ -7,14 +7,13 @@ using System.Windows.Controls;
 namespace CreatorHub_2024
 {
     /// <summary>
-    /// @친緞: Connecter
-    /// @친쌈鉤뺐륜팹굽틉: ScreenSplit
+    /// The split-screen preview: its dividers, their drag handlers, and the stored split.
     /// </summary>
     public partial class MainWindow : System.Windows.Window
     {
         #region Alririo
 
-        #region @친쌈鉤뺐롸离景
+        #region Preview dividers
         /// <summary>
         /// Sizes and places every divider label for the template, using the working-area width and
         /// height and the two custom offsets. It also wires up dragging for the adjustable
@@ -262,7 +261,7 @@ namespace CreatorHub_2024
             }
         }
         /// <summary>
-        /// 괏닸포盧땡
+        /// Records the first divider's location as the start of a drag.
         /// </summary>
         private void ShowPreview_record_border_location_1(int num_border)
         {
@@ -275,7 +274,7 @@ namespace CreatorHub_2024
             curr_location_1.Y = hint_border[num_border].Location.Y;
         }
         /// <summary>
-        /// 괏닸뒀팹포盧땡
+        /// Records the second divider's location as the start of a drag.
         /// </summary>
         private void ShowPreview_record_border_location_2(int num_border)
         {
