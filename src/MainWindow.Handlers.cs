@@ -891,18 +891,16 @@ namespace CreatorHub_2024
         }
         private void ScreenSplit_detect_if_Monitor_Exist()
         {
-            int ID;
             string DeviceName = null;
             // The model-name list sets the count, and the device-name list is read at the same
             // index. Both lists must have the same order and length.
             int edid_cnt = Alririo_Class.Alririo_ReadEDID.Get_Monitor_ModelName_List().Count;
             for (int i = 0; i < edid_cnt; i++)
             {
-                ID = i;
                 DeviceName = Alririo_Class.Alririo_ReadEDID.Get_Monitor_DeviceName_List()[i];
 
                // Only the status of the last monitor is kept.
-               MCCS_status = Alririo_Class.Alririo_ScreenSplit.init_ScreenSplit(ID, DeviceName);
+               MCCS_status = Alririo_Class.Alririo_ScreenSplit.init_ScreenSplit(i, DeviceName);
             }
         }
         private void Customize_Setting_for_CloneMonitor(int MNT_index,int shift_value_index)

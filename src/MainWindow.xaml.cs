@@ -71,7 +71,7 @@ namespace CreatorHub_2024
         private void Initialize_Monitor()
         {
             //1st, Check how many Alririo Monitor alive.
-            ACR_Connected = (Detect_Current_Monitor_Info() == 0) ? true : false;
+            ACR_Connected = Detect_Current_Monitor_Info() == 0;
             if (ACR_Connected)
             {
                 // The physical monitor handle is freed before init_MCCS, so re-initialising does
@@ -353,7 +353,6 @@ namespace CreatorHub_2024
         private void Initial_GPU_Performance_Counter(PerformanceCounter[][][] gpuCounters)
         {
             float total = 0;
-            string instanceName = "";
             PerformanceCounterCategory category;
             // If GetMainGPUInfo fails, curr_device keeps the previous device's name, or " " for
             // the first device.
@@ -391,8 +390,7 @@ namespace CreatorHub_2024
                     {
                         if (label.Contains(curr_device))
                         {
-                            instanceName = label;
-                            gpuCounters[deviceCounter][index] = category.GetCounters(instanceName);
+                            gpuCounters[deviceCounter][index] = category.GetCounters(label);
                             // Counter index 1 of each group is read here once to prime it. A rate
                             // counter's first NextValue has no earlier sample and returns 0.
                             total += gpuCounters[deviceCounter][index][1].NextValue();
@@ -475,12 +473,12 @@ namespace CreatorHub_2024
             // The frequency counter is treated as a percentage of GetCPUMaxClockSpeed. For
             // example, 80 with a maximum of 3000 gives 2400.
             double cpu_msrp_freq = Math.Round((double)Dashboard.GetDashboardData.CPUInformation.cpu_frequency_counter.NextValue() / 100 * Dashboard.GetDashboardData.GetCPUMaxClockSpeed(), 0);
-            HW_usages[2] = (int)cpu_loading_data;
+            HW_usages[2] = cpu_loading_data;
             this.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
                 new Action(() =>
                 {
                 CPU_Utility_Label.Content = cpu_loading_data.ToString();
-                AnimateArcSegment("CPU", (int)cpu_loading_data);
+                AnimateArcSegment("CPU", cpu_loading_data);
                 }));
         }
         private void Actions_GetRAMUsage()
@@ -525,8 +523,8 @@ namespace CreatorHub_2024
             int[] gpu_loading_pool = new int[5];
             GetGPUUsageFromPerformanceCounter(gpu_loading_pool);
 
-            HW_usages[0] = (int)gpu_loading_pool[0];
-            HW_usages[1] = (int)gpu_loading_pool[1];
+            HW_usages[0] = gpu_loading_pool[0];
+            HW_usages[1] = gpu_loading_pool[1];
             this.Dispatcher.BeginInvoke(DispatcherPriority.Normal,
                 new Action(() =>
                 {
@@ -534,7 +532,7 @@ namespace CreatorHub_2024
                     if (gpu_count == 1)
                     {
                         GPU_Utility_Label.Content = gpu_loading_pool[0].ToString();
-                        AnimateArcSegment("GPU", (int)gpu_loading_pool[0]);
+                        AnimateArcSegment("GPU", gpu_loading_pool[0]);
                     }
                     else if (gpu_count >= 2)
                     {//the index to show GPU usage.
@@ -543,12 +541,12 @@ namespace CreatorHub_2024
                         if (GPU_TabControl.SelectedIndex == 1)
                         {//GPU1 is selected
                             GPU_Utility_Label.Content = gpu_loading_pool[1].ToString();
-                            AnimateArcSegment("GPU", (int)gpu_loading_pool[1]);
+                            AnimateArcSegment("GPU", gpu_loading_pool[1]);
                         }
                         else
                         {//GPU0 is selected 
                             GPU_Utility_Label.Content = gpu_loading_pool[0].ToString();
-                            AnimateArcSegment("GPU", (int)gpu_loading_pool[0]);
+                            AnimateArcSegment("GPU", gpu_loading_pool[0]);
                         }
                     }
                 }));
@@ -625,18 +623,17 @@ namespace CreatorHub_2024
         {
             // Check MonitorID is existed or not.
             ScreenSplit_detect_if_Monitor_Exist();
-            int Curr_monitor_idx = this.MNT_index;
-            Curr_Timing = Alririo_ReadEDID.Get_Monitor_Timing_List()[Curr_monitor_idx];
-            Curr_Resolution = Alririo_ReadEDID.Get_Monitor_Resolution_List()[Curr_monitor_idx];
-            Curr_Coordinate = Alririo_ReadEDID.Get_Monitor_Coordinate_List()[Curr_monitor_idx];
-            Curr_Model = Alririo_ReadEDID.Get_Monitor_ModelName_List()[Curr_monitor_idx];
-            Curr_SN = Alririo_ReadEDID.Get_Monitor_SN_num_List()[Curr_monitor_idx];
-            Curr_DeviceName = Alririo_ReadEDID.Get_Monitor_DeviceName_List()[Curr_monitor_idx];
-            curr_Device_ID = Alririo_ReadEDID.Get_Monitor_DeviceID_List()[Curr_monitor_idx];
-            curr_Device_IsCloneMode = Alririo_ReadEDID.Get_Monitor_IsClone_List()[Curr_monitor_idx];
-            curr_Device_Clone_index = Alririo_ReadEDID.Get_Monitor_CloneIndex_List()[Curr_monitor_idx];
-            Curr_DriverID = Alririo_ReadEDID.Get_Monitor_DriverID_List()[Curr_monitor_idx];
-            Curr_FullPath_Device_ID = Alririo_ReadEDID.Get_Monitor_FullPath_DeviceID_List()[Curr_monitor_idx];
+            Curr_Timing = Alririo_ReadEDID.Get_Monitor_Timing_List()[MNT_index];
+            Curr_Resolution = Alririo_ReadEDID.Get_Monitor_Resolution_List()[MNT_index];
+            Curr_Coordinate = Alririo_ReadEDID.Get_Monitor_Coordinate_List()[MNT_index];
+            Curr_Model = Alririo_ReadEDID.Get_Monitor_ModelName_List()[MNT_index];
+            Curr_SN = Alririo_ReadEDID.Get_Monitor_SN_num_List()[MNT_index];
+            Curr_DeviceName = Alririo_ReadEDID.Get_Monitor_DeviceName_List()[MNT_index];
+            curr_Device_ID = Alririo_ReadEDID.Get_Monitor_DeviceID_List()[MNT_index];
+            curr_Device_IsCloneMode = Alririo_ReadEDID.Get_Monitor_IsClone_List()[MNT_index];
+            curr_Device_Clone_index = Alririo_ReadEDID.Get_Monitor_CloneIndex_List()[MNT_index];
+            Curr_DriverID = Alririo_ReadEDID.Get_Monitor_DriverID_List()[MNT_index];
+            Curr_FullPath_Device_ID = Alririo_ReadEDID.Get_Monitor_FullPath_DeviceID_List()[MNT_index];
         }
 
         private void form_ShowPreview_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
