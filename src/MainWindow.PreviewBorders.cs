@@ -52,7 +52,7 @@ namespace CreatorHub_2024
                     // A centred vertical divider moved by the first custom offset. For example,
                     // width 1920 and offset -100 give x = 860. With no customization the offset is
                     // zero and the divider sits at 960.
-                    hint_border[4].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_1, 0);
+                    hint_border[4].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_1, 0);
                     // Handlers are attached with +=. This does not pile up across previews only
                     // because ShowPreview_Border_setting creates fresh labels before this method
                     // runs.
@@ -64,7 +64,7 @@ namespace CreatorHub_2024
                 case 2:
                     hint_border[5].Width = ShowPreview_Position_Width;
                     hint_border[5].Height = ShowPreview_Border_PixelSize;
-                    hint_border[5].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Is_Customize_value_1);
+                    hint_border[5].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Preview_shift_value_1);
                     hint_border[5].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown(sender, e));
                     hint_border[5].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Vertical(sender, e));
                     hint_border[5].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up(sender, e));
@@ -76,7 +76,7 @@ namespace CreatorHub_2024
                     // Three columns: the first divider sits at W/3 and uses offset 1, the second
                     // at W*2/3 and uses offset 2. For example, width 1920 gives 640 and 1280
                     // before any offsets.
-                    hint_border[6].Location = new System.Drawing.Point(ShowPreview_Position_Width / 3 + Is_Customize_value_1, 0);
+                    hint_border[6].Location = new System.Drawing.Point(ShowPreview_Position_Width / 3 + Preview_shift_value_1, 0);
                     hint_border[6].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown(sender, e));
                     hint_border[6].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Horizontal(sender, e));
                     hint_border[6].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up(sender, e));
@@ -85,7 +85,7 @@ namespace CreatorHub_2024
                     hint_border[7].Height = ShowPreview_Position_Height;
                     // Multiplying before dividing keeps the rounding to a single step. For
                     // example, width 1922 gives 1922*2/3 = 1281, while 1922/3*2 would give 1280.
-                    hint_border[7].Location = new System.Drawing.Point(ShowPreview_Position_Width * 2 / 3 + Is_Customize_value_2, 0);
+                    hint_border[7].Location = new System.Drawing.Point(ShowPreview_Position_Width * 2 / 3 + Preview_shift_value_2, 0);
                     hint_border[7].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown_2(sender, e));
                     hint_border[7].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Horizontal_2(sender, e));
                     hint_border[7].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up_2(sender, e));
@@ -96,7 +96,7 @@ namespace CreatorHub_2024
                 case 4:
                     hint_border[8].Width = ShowPreview_Position_Width;
                     hint_border[8].Height = ShowPreview_Border_PixelSize;
-                    hint_border[8].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Is_Customize_value_1);
+                    hint_border[8].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Preview_shift_value_1);
                     hint_border[8].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown(sender, e));
                     hint_border[8].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Vertical(sender, e));
                     hint_border[8].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up(sender, e));
@@ -106,8 +106,8 @@ namespace CreatorHub_2024
                     // and runs to the bottom edge. The height shrinks by offset 1 as the start
                     // moves down by the same amount. For example, height 1080 and offset 40 give a
                     // start at y = 580 and a height of 500, which ends at 1080.
-                    hint_border[9].Height = ShowPreview_Position_Height / 2 - Is_Customize_value_1;
-                    hint_border[9].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_2, ShowPreview_Position_Height / 2 + Is_Customize_value_1);
+                    hint_border[9].Height = ShowPreview_Position_Height / 2 - Preview_shift_value_1;
+                    hint_border[9].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_2, ShowPreview_Position_Height / 2 + Preview_shift_value_1);
                     hint_border[9].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown_2(sender, e));
                     hint_border[9].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Horizontal_2(sender, e));
                     hint_border[9].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up_2(sender, e));
@@ -118,7 +118,7 @@ namespace CreatorHub_2024
                 case 5:
                     hint_border[10].Width = ShowPreview_Position_Width;
                     hint_border[10].Height = ShowPreview_Border_PixelSize;
-                    hint_border[10].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Is_Customize_value_1);
+                    hint_border[10].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Preview_shift_value_1);
                     hint_border[10].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown(sender, e));
                     hint_border[10].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Vertical(sender, e));
                     hint_border[10].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up(sender, e));
@@ -127,8 +127,8 @@ namespace CreatorHub_2024
                     // This is the mirror of template 4. The vertical divider runs from the top
                     // edge down to the horizontal divider, so its height grows with offset 1. For
                     // example, height 1080 and offset 40 give a height of 580.
-                    hint_border[11].Height = ShowPreview_Position_Height / 2 + Is_Customize_value_1;
-                    hint_border[11].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_2, 0);
+                    hint_border[11].Height = ShowPreview_Position_Height / 2 + Preview_shift_value_1;
+                    hint_border[11].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_2, 0);
                     hint_border[11].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown_2(sender, e));
                     hint_border[11].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Horizontal_2(sender, e));
                     hint_border[11].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up_2(sender, e));
@@ -139,7 +139,7 @@ namespace CreatorHub_2024
                 case 6:
                     hint_border[12].Width = ShowPreview_Border_PixelSize;
                     hint_border[12].Height = ShowPreview_Position_Height;
-                    hint_border[12].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_1, 0);
+                    hint_border[12].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_1, 0);
                     hint_border[12].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown(sender, e));
                     hint_border[12].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Horizontal(sender, e));
                     hint_border[12].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up(sender, e));
@@ -147,9 +147,9 @@ namespace CreatorHub_2024
                     // This horizontal divider spans from the vertical divider to the right edge,
                     // so its width is the remaining W/2 - offset1. It follows the vertical divider
                     // in x and uses offset 2 for its own y.
-                    hint_border[13].Width = ShowPreview_Position_Width / 2 - Is_Customize_value_1;
+                    hint_border[13].Width = ShowPreview_Position_Width / 2 - Preview_shift_value_1;
                     hint_border[13].Height = ShowPreview_Border_PixelSize;
-                    hint_border[13].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_1, ShowPreview_Position_Height / 2 + Is_Customize_value_2);
+                    hint_border[13].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_1, ShowPreview_Position_Height / 2 + Preview_shift_value_2);
                     hint_border[13].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown_2(sender, e));
                     hint_border[13].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Vertical_2(sender, e));
                     hint_border[13].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up_2(sender, e));
@@ -160,16 +160,16 @@ namespace CreatorHub_2024
                 case 7:
                     hint_border[14].Width = ShowPreview_Border_PixelSize;
                     hint_border[14].Height = ShowPreview_Position_Height;
-                    hint_border[14].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_1, 0);
+                    hint_border[14].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_1, 0);
                     hint_border[14].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown(sender, e));
                     hint_border[14].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Horizontal(sender, e));
                     hint_border[14].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up(sender, e));
 
                     // This is the mirror of template 6. The divider spans from the left edge to
                     // the vertical divider, so its width is W/2 + offset1.
-                    hint_border[15].Width = ShowPreview_Position_Width / 2 + Is_Customize_value_1;
+                    hint_border[15].Width = ShowPreview_Position_Width / 2 + Preview_shift_value_1;
                     hint_border[15].Height = ShowPreview_Border_PixelSize;
-                    hint_border[15].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Is_Customize_value_2);
+                    hint_border[15].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Preview_shift_value_2);
                     hint_border[15].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown_2(sender, e));
                     hint_border[15].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Vertical_2(sender, e));
                     hint_border[15].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up_2(sender, e));
@@ -180,7 +180,7 @@ namespace CreatorHub_2024
                 case 8:
                     hint_border[16].Width = ShowPreview_Border_PixelSize;
                     hint_border[16].Height = ShowPreview_Position_Height;
-                    hint_border[16].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_1, 0);
+                    hint_border[16].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_1, 0);
                     hint_border[16].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown(sender, e));
                     hint_border[16].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Horizontal(sender, e));
                     hint_border[16].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up(sender, e));
@@ -189,7 +189,7 @@ namespace CreatorHub_2024
                     // moves independently with its own offset.
                     hint_border[17].Width = ShowPreview_Position_Width;
                     hint_border[17].Height = ShowPreview_Border_PixelSize;
-                    hint_border[17].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Is_Customize_value_2);
+                    hint_border[17].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Preview_shift_value_2);
                     hint_border[17].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown_2(sender, e));
                     hint_border[17].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Vertical_2(sender, e));
                     hint_border[17].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up_2(sender, e));
@@ -203,7 +203,7 @@ namespace CreatorHub_2024
                     // Templates 9 and 10 are asymmetric two-zone splits. Template 9 puts its
                     // divider at two thirds of the width and template 10 at one third. For
                     // example, width 1920 gives 1280 and 640.
-                    hint_border[18].Location = new System.Drawing.Point(ShowPreview_Position_Width * 2 / 3 + Is_Customize_value_1, 0);
+                    hint_border[18].Location = new System.Drawing.Point(ShowPreview_Position_Width * 2 / 3 + Preview_shift_value_1, 0);
                     hint_border[18].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown(sender, e));
                     hint_border[18].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Horizontal(sender, e));
                     hint_border[18].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up(sender, e));
@@ -212,7 +212,7 @@ namespace CreatorHub_2024
                 case 10:
                     hint_border[19].Width = ShowPreview_Border_PixelSize;
                     hint_border[19].Height = ShowPreview_Position_Height;
-                    hint_border[19].Location = new System.Drawing.Point(ShowPreview_Position_Width / 3 + Is_Customize_value_1, 0);
+                    hint_border[19].Location = new System.Drawing.Point(ShowPreview_Position_Width / 3 + Preview_shift_value_1, 0);
                     hint_border[19].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown(sender, e));
                     hint_border[19].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Horizontal(sender, e));
                     hint_border[19].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up(sender, e));
@@ -241,17 +241,17 @@ namespace CreatorHub_2024
                 case 13:
                     hint_border[23].Width = ShowPreview_Border_PixelSize;
                     hint_border[23].Height = ShowPreview_Position_Height;
-                    hint_border[23].Location = new System.Drawing.Point(ShowPreview_Position_Width * 16 / 21 + Is_Customize_value_1, 0);
+                    hint_border[23].Location = new System.Drawing.Point(ShowPreview_Position_Width * 16 / 21 + Preview_shift_value_1, 0);
                     hint_border[23].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown(sender, e));
                     hint_border[23].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Horizontal(sender, e));
                     hint_border[23].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up(sender, e));
 
-                    hint_border[24].Width = ShowPreview_Position_Width * 5 / 21 - Is_Customize_value_1;
+                    hint_border[24].Width = ShowPreview_Position_Width * 5 / 21 - Preview_shift_value_1;
                     hint_border[24].Height = ShowPreview_Border_PixelSize;
                     // The horizontal divider in the side column sits at 5/16 of the height plus
                     // offset 2. For example, height 1080 gives 337. It starts on the vertical
                     // divider, so offset 1 moves its x and shortens its width together.
-                    hint_border[24].Location = new System.Drawing.Point(ShowPreview_Position_Width * 16 / 21 + Is_Customize_value_1, ShowPreview_Position_Height * 5 / 16 + Is_Customize_value_2);
+                    hint_border[24].Location = new System.Drawing.Point(ShowPreview_Position_Width * 16 / 21 + Preview_shift_value_1, ShowPreview_Position_Height * 5 / 16 + Preview_shift_value_2);
                     hint_border[24].MouseDown += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_mouseDown_2(sender, e));
                     hint_border[24].MouseMove += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_move_Vertical_2(sender, e));
                     hint_border[24].MouseUp += new System.Windows.Forms.MouseEventHandler((sender, e) => Custom_up_2(sender, e));
@@ -457,16 +457,16 @@ namespace CreatorHub_2024
             if (Is_Customize_Template[MNT_index])
             {
                 reload_customize_shift_value();
-                Is_Customize_value_1 = Customize_shift_value_1[MNT_index];
-                Is_Customize_value_2 = Customize_shift_value_2[MNT_index];
+                Preview_shift_value_1 = Customize_shift_value_1[MNT_index];
+                Preview_shift_value_2 = Customize_shift_value_2[MNT_index];
                 // For customized layouts the selected template is the referenced base template,
                 // not the value 14, so later code sees a real layout shape.
                 Customize_select_template = Customize_Ref_template_index[MNT_index];
             }
             else
             {
-                Is_Customize_value_1 = 0;
-                Is_Customize_value_2 = 0;
+                Preview_shift_value_1 = 0;
+                Preview_shift_value_2 = 0;
                 Customize_select_template = Convert.ToInt32(ScreenSplit_Partition[MNT_index]);
             }
             {

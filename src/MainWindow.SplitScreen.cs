@@ -269,11 +269,11 @@ namespace CreatorHub_2024
                 // The shift moves the border, so the left area grows by the shift and the right
                 // area shrinks by the same amount. For example, with a width of 1920 and a shift
                 // of 100, the widths are 1060 and 860, and the second label starts at X 1060.
-                hint_text[0].Width = ShowPreview_Position_Width / 2 + Is_Customize_value_1;
+                hint_text[0].Width = ShowPreview_Position_Width / 2 + Preview_shift_value_1;
                 hint_text[0].Location = new System.Drawing.Point(0, 0);
                 hint_text[1].Height = ShowPreview_Position_Height;
-                hint_text[1].Width = ShowPreview_Position_Width / 2 - Is_Customize_value_1;
-                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_1, 0);
+                hint_text[1].Width = ShowPreview_Position_Width / 2 - Preview_shift_value_1;
+                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_1, 0);
                 form_ShowPreview.Controls.Add(hint_text[0]);
                 form_ShowPreview.Controls.Add(hint_text[1]);
 
@@ -282,12 +282,12 @@ namespace CreatorHub_2024
             }
             else if (Template_index == 2)
             {
-                hint_text[0].Height = ShowPreview_Position_Height / 2 + Is_Customize_value_1;
+                hint_text[0].Height = ShowPreview_Position_Height / 2 + Preview_shift_value_1;
                 hint_text[0].Width = ShowPreview_Position_Width;
                 hint_text[0].Location = new System.Drawing.Point(0, 0);
-                hint_text[1].Height = ShowPreview_Position_Height / 2 - Is_Customize_value_1;
+                hint_text[1].Height = ShowPreview_Position_Height / 2 - Preview_shift_value_1;
                 hint_text[1].Width = ShowPreview_Position_Width;
-                hint_text[1].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Is_Customize_value_1);
+                hint_text[1].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Preview_shift_value_1);
                 form_ShowPreview.Controls.Add(hint_text[0]);
                 form_ShowPreview.Controls.Add(hint_text[1]);
 
@@ -297,18 +297,18 @@ namespace CreatorHub_2024
             else if (Template_index == 3)
             {
                 hint_text[0].Height = ShowPreview_Position_Height;
-                hint_text[0].Width = ShowPreview_Position_Width / 3 + Is_Customize_value_1;
+                hint_text[0].Width = ShowPreview_Position_Width / 3 + Preview_shift_value_1;
                 hint_text[0].Location = new System.Drawing.Point(0, 0);
                 hint_text[1].Height = ShowPreview_Position_Height;
                 // The middle column is bounded by both borders: value 1 moves its left edge and
                 // value 2 moves its right edge.
-                hint_text[1].Width = ShowPreview_Position_Width / 3 - Is_Customize_value_1 + Is_Customize_value_2;
-                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width / 3 + Is_Customize_value_1, 0);
+                hint_text[1].Width = ShowPreview_Position_Width / 3 - Preview_shift_value_1 + Preview_shift_value_2;
+                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width / 3 + Preview_shift_value_1, 0);
                 hint_text[2].Height = ShowPreview_Position_Height;
-                hint_text[2].Width = ShowPreview_Position_Width / 3 - Is_Customize_value_2;
+                hint_text[2].Width = ShowPreview_Position_Width / 3 - Preview_shift_value_2;
                 // Dividing before multiplying means the third column starts at (W / 3) * 2. For
                 // example, 1000 / 3 * 2 = 666.
-                hint_text[2].Location = new System.Drawing.Point(ShowPreview_Position_Width / 3 * 2 + Is_Customize_value_2, 0);
+                hint_text[2].Location = new System.Drawing.Point(ShowPreview_Position_Width / 3 * 2 + Preview_shift_value_2, 0);
                 form_ShowPreview.Controls.Add(hint_text[0]);
                 form_ShowPreview.Controls.Add(hint_text[1]);
                 form_ShowPreview.Controls.Add(hint_text[2]);
@@ -319,15 +319,15 @@ namespace CreatorHub_2024
             }
             else if (Template_index == 4)
             {
-                hint_text[0].Height = ShowPreview_Position_Height / 2 + Is_Customize_value_1;
+                hint_text[0].Height = ShowPreview_Position_Height / 2 + Preview_shift_value_1;
                 hint_text[0].Width = ShowPreview_Position_Width;
                 hint_text[0].Location = new System.Drawing.Point(0, 0);
-                hint_text[1].Height = ShowPreview_Position_Height / 2 - Is_Customize_value_1;
-                hint_text[1].Width = ShowPreview_Position_Width / 2 + Is_Customize_value_2;
-                hint_text[1].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Is_Customize_value_1);
-                hint_text[2].Height = ShowPreview_Position_Height / 2 - Is_Customize_value_1;
-                hint_text[2].Width = ShowPreview_Position_Width / 2 - Is_Customize_value_2;
-                hint_text[2].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_2, ShowPreview_Position_Height / 2 + Is_Customize_value_1);
+                hint_text[1].Height = ShowPreview_Position_Height / 2 - Preview_shift_value_1;
+                hint_text[1].Width = ShowPreview_Position_Width / 2 + Preview_shift_value_2;
+                hint_text[1].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Preview_shift_value_1);
+                hint_text[2].Height = ShowPreview_Position_Height / 2 - Preview_shift_value_1;
+                hint_text[2].Width = ShowPreview_Position_Width / 2 - Preview_shift_value_2;
+                hint_text[2].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_2, ShowPreview_Position_Height / 2 + Preview_shift_value_1);
                 form_ShowPreview.Controls.Add(hint_text[0]);
                 form_ShowPreview.Controls.Add(hint_text[1]);
                 form_ShowPreview.Controls.Add(hint_text[2]);
@@ -338,15 +338,15 @@ namespace CreatorHub_2024
             }
             else if (Template_index == 5)
             {
-                hint_text[0].Height = ShowPreview_Position_Height / 2 + Is_Customize_value_1;
-                hint_text[0].Width = ShowPreview_Position_Width / 2 + Is_Customize_value_2;
+                hint_text[0].Height = ShowPreview_Position_Height / 2 + Preview_shift_value_1;
+                hint_text[0].Width = ShowPreview_Position_Width / 2 + Preview_shift_value_2;
                 hint_text[0].Location = new System.Drawing.Point(0, 0);
-                hint_text[1].Height = ShowPreview_Position_Height / 2 + Is_Customize_value_1;
-                hint_text[1].Width = ShowPreview_Position_Width / 2 - Is_Customize_value_2;
-                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_2, 0);
-                hint_text[2].Height = ShowPreview_Position_Height / 2 - Is_Customize_value_1;
+                hint_text[1].Height = ShowPreview_Position_Height / 2 + Preview_shift_value_1;
+                hint_text[1].Width = ShowPreview_Position_Width / 2 - Preview_shift_value_2;
+                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_2, 0);
+                hint_text[2].Height = ShowPreview_Position_Height / 2 - Preview_shift_value_1;
                 hint_text[2].Width = ShowPreview_Position_Width;
-                hint_text[2].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Is_Customize_value_1);
+                hint_text[2].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Preview_shift_value_1);
                 form_ShowPreview.Controls.Add(hint_text[0]);
                 form_ShowPreview.Controls.Add(hint_text[1]);
                 form_ShowPreview.Controls.Add(hint_text[2]);
@@ -358,14 +358,14 @@ namespace CreatorHub_2024
             else if (Template_index == 6)
             {
                 hint_text[0].Height = ShowPreview_Position_Height;
-                hint_text[0].Width = ShowPreview_Position_Width / 2 + Is_Customize_value_1;
+                hint_text[0].Width = ShowPreview_Position_Width / 2 + Preview_shift_value_1;
                 hint_text[0].Location = new System.Drawing.Point(0, 0);
-                hint_text[1].Height = ShowPreview_Position_Height / 2 + Is_Customize_value_2;
-                hint_text[1].Width = ShowPreview_Position_Width / 2 - Is_Customize_value_1;
-                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_1, 0);
-                hint_text[2].Height = ShowPreview_Position_Height / 2 - Is_Customize_value_2;
-                hint_text[2].Width = ShowPreview_Position_Width / 2 - Is_Customize_value_1;
-                hint_text[2].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_1, ShowPreview_Position_Height / 2 + Is_Customize_value_2);
+                hint_text[1].Height = ShowPreview_Position_Height / 2 + Preview_shift_value_2;
+                hint_text[1].Width = ShowPreview_Position_Width / 2 - Preview_shift_value_1;
+                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_1, 0);
+                hint_text[2].Height = ShowPreview_Position_Height / 2 - Preview_shift_value_2;
+                hint_text[2].Width = ShowPreview_Position_Width / 2 - Preview_shift_value_1;
+                hint_text[2].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_1, ShowPreview_Position_Height / 2 + Preview_shift_value_2);
                 form_ShowPreview.Controls.Add(hint_text[0]);
                 form_ShowPreview.Controls.Add(hint_text[1]);
                 form_ShowPreview.Controls.Add(hint_text[2]);
@@ -376,15 +376,15 @@ namespace CreatorHub_2024
             }
             else if (Template_index == 7)
             {
-                hint_text[0].Height = ShowPreview_Position_Height / 2 + Is_Customize_value_2;
-                hint_text[0].Width = ShowPreview_Position_Width / 2 + Is_Customize_value_1;
+                hint_text[0].Height = ShowPreview_Position_Height / 2 + Preview_shift_value_2;
+                hint_text[0].Width = ShowPreview_Position_Width / 2 + Preview_shift_value_1;
                 hint_text[0].Location = new System.Drawing.Point(0, 0);
-                hint_text[1].Height = ShowPreview_Position_Height / 2 - Is_Customize_value_2;
-                hint_text[1].Width = ShowPreview_Position_Width / 2 + Is_Customize_value_1;
-                hint_text[1].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Is_Customize_value_2);
+                hint_text[1].Height = ShowPreview_Position_Height / 2 - Preview_shift_value_2;
+                hint_text[1].Width = ShowPreview_Position_Width / 2 + Preview_shift_value_1;
+                hint_text[1].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Preview_shift_value_2);
                 hint_text[2].Height = ShowPreview_Position_Height;
-                hint_text[2].Width = ShowPreview_Position_Width / 2 - Is_Customize_value_1;
-                hint_text[2].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_1, 0);
+                hint_text[2].Width = ShowPreview_Position_Width / 2 - Preview_shift_value_1;
+                hint_text[2].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_1, 0);
                 form_ShowPreview.Controls.Add(hint_text[0]);
                 form_ShowPreview.Controls.Add(hint_text[1]);
                 form_ShowPreview.Controls.Add(hint_text[2]);
@@ -395,18 +395,18 @@ namespace CreatorHub_2024
             }
             else if (Template_index == 8)
             {
-                hint_text[0].Height = ShowPreview_Position_Height / 2 + Is_Customize_value_2;
-                hint_text[0].Width = ShowPreview_Position_Width / 2 + Is_Customize_value_1;
+                hint_text[0].Height = ShowPreview_Position_Height / 2 + Preview_shift_value_2;
+                hint_text[0].Width = ShowPreview_Position_Width / 2 + Preview_shift_value_1;
                 hint_text[0].Location = new System.Drawing.Point(0, 0);
-                hint_text[1].Height = ShowPreview_Position_Height / 2 + Is_Customize_value_2;
-                hint_text[1].Width = ShowPreview_Position_Width / 2 - Is_Customize_value_1;
-                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_1, 0);
-                hint_text[2].Height = ShowPreview_Position_Height / 2 - Is_Customize_value_2;
-                hint_text[2].Width = ShowPreview_Position_Width / 2 + Is_Customize_value_1;
-                hint_text[2].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Is_Customize_value_2);
-                hint_text[3].Height = ShowPreview_Position_Height / 2 - Is_Customize_value_2;
-                hint_text[3].Width = ShowPreview_Position_Width / 2 - Is_Customize_value_1;
-                hint_text[3].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Is_Customize_value_1, ShowPreview_Position_Height / 2 + Is_Customize_value_2);
+                hint_text[1].Height = ShowPreview_Position_Height / 2 + Preview_shift_value_2;
+                hint_text[1].Width = ShowPreview_Position_Width / 2 - Preview_shift_value_1;
+                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_1, 0);
+                hint_text[2].Height = ShowPreview_Position_Height / 2 - Preview_shift_value_2;
+                hint_text[2].Width = ShowPreview_Position_Width / 2 + Preview_shift_value_1;
+                hint_text[2].Location = new System.Drawing.Point(0, ShowPreview_Position_Height / 2 + Preview_shift_value_2);
+                hint_text[3].Height = ShowPreview_Position_Height / 2 - Preview_shift_value_2;
+                hint_text[3].Width = ShowPreview_Position_Width / 2 - Preview_shift_value_1;
+                hint_text[3].Location = new System.Drawing.Point(ShowPreview_Position_Width / 2 + Preview_shift_value_1, ShowPreview_Position_Height / 2 + Preview_shift_value_2);
                 form_ShowPreview.Controls.Add(hint_text[0]);
                 form_ShowPreview.Controls.Add(hint_text[1]);
                 form_ShowPreview.Controls.Add(hint_text[2]);
@@ -420,11 +420,11 @@ namespace CreatorHub_2024
             else if (Template_index == 9)
             {
                 hint_text[0].Height = ShowPreview_Position_Height;
-                hint_text[0].Width = ShowPreview_Position_Width / 3 * 2 + Is_Customize_value_1;
+                hint_text[0].Width = ShowPreview_Position_Width / 3 * 2 + Preview_shift_value_1;
                 hint_text[0].Location = new System.Drawing.Point(0, 0);
                 hint_text[1].Height = ShowPreview_Position_Height;
-                hint_text[1].Width = ShowPreview_Position_Width / 3 - Is_Customize_value_1;
-                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width / 3 * 2 + Is_Customize_value_1, 0);
+                hint_text[1].Width = ShowPreview_Position_Width / 3 - Preview_shift_value_1;
+                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width / 3 * 2 + Preview_shift_value_1, 0);
                 form_ShowPreview.Controls.Add(hint_text[0]);
                 form_ShowPreview.Controls.Add(hint_text[1]);
                 
@@ -434,11 +434,11 @@ namespace CreatorHub_2024
             else if (Template_index == 10)
             {
                 hint_text[0].Height = ShowPreview_Position_Height;
-                hint_text[0].Width = ShowPreview_Position_Width / 3 + Is_Customize_value_1;
+                hint_text[0].Width = ShowPreview_Position_Width / 3 + Preview_shift_value_1;
                 hint_text[0].Location = new System.Drawing.Point(0, 0);
                 hint_text[1].Height = ShowPreview_Position_Height;
-                hint_text[1].Width = ShowPreview_Position_Width / 3 * 2 - Is_Customize_value_1;
-                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width / 3 + Is_Customize_value_1, 0);
+                hint_text[1].Width = ShowPreview_Position_Width / 3 * 2 - Preview_shift_value_1;
+                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width / 3 + Preview_shift_value_1, 0);
                 form_ShowPreview.Controls.Add(hint_text[0]);
                 form_ShowPreview.Controls.Add(hint_text[1]);
                 
@@ -485,17 +485,17 @@ namespace CreatorHub_2024
             else if (Template_index == 13)
             {
                 hint_text[0].Height = ShowPreview_Position_Height;
-                hint_text[0].Width = ShowPreview_Position_Width * 16 / 21 + Is_Customize_value_1;
+                hint_text[0].Width = ShowPreview_Position_Width * 16 / 21 + Preview_shift_value_1;
                 hint_text[0].Location = new System.Drawing.Point(0, 0);
                 // Template 13 divides the right column at 5/16 of the height. For example, a
                 // height of 1600 gives 500 for the top part and 1100 for the bottom, before value
                 // 2 is applied.
-                hint_text[1].Height = ShowPreview_Position_Height * 5 / 16 + Is_Customize_value_2;
-                hint_text[1].Width = ShowPreview_Position_Width * 5 / 21 - Is_Customize_value_1;
-                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width * 16 / 21 + Is_Customize_value_1, 0);
-                hint_text[2].Height = ShowPreview_Position_Height * 11 / 16 - Is_Customize_value_2;
-                hint_text[2].Width = ShowPreview_Position_Width * 5 / 21 - Is_Customize_value_1;
-                hint_text[2].Location = new System.Drawing.Point(ShowPreview_Position_Width * 16 / 21 + Is_Customize_value_1, ShowPreview_Position_Height * 5 / 16 + Is_Customize_value_2);
+                hint_text[1].Height = ShowPreview_Position_Height * 5 / 16 + Preview_shift_value_2;
+                hint_text[1].Width = ShowPreview_Position_Width * 5 / 21 - Preview_shift_value_1;
+                hint_text[1].Location = new System.Drawing.Point(ShowPreview_Position_Width * 16 / 21 + Preview_shift_value_1, 0);
+                hint_text[2].Height = ShowPreview_Position_Height * 11 / 16 - Preview_shift_value_2;
+                hint_text[2].Width = ShowPreview_Position_Width * 5 / 21 - Preview_shift_value_1;
+                hint_text[2].Location = new System.Drawing.Point(ShowPreview_Position_Width * 16 / 21 + Preview_shift_value_1, ShowPreview_Position_Height * 5 / 16 + Preview_shift_value_2);
                 form_ShowPreview.Controls.Add(hint_text[0]);
                 form_ShowPreview.Controls.Add(hint_text[1]);
                 form_ShowPreview.Controls.Add(hint_text[2]);

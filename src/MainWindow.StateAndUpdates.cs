@@ -58,7 +58,7 @@ namespace CreatorHub_2024
         private bool border_is_moving;
         private bool has_been_moved;
         private int Customize_select_template;
-        private int Is_Customize_value_1, Is_Customize_value_2;
+        private int Preview_shift_value_1, Preview_shift_value_2;
         private int ShowPreview_Position_X, ShowPreview_Position_Y, ShowPreview_Position_Width, ShowPreview_Position_Height;
         private int ShowPreview_Border_PixelSize = 4;
         private Forms.Control act_control, act_control_2;

@@ -347,25 +347,25 @@ namespace CreatorHub_2024
 
         /// <summary>
         /// Fills gpuCounters[device] with one counter group per "GPU Engine" instance whose name
-        /// contains the device's friendly name. The first pass counts matches so the array is sized
+        /// contains the device's adapter LUID. The first pass counts matches so the array is sized
         /// exactly for the second pass.
         /// </summary>
         private void Initial_GPU_Performance_Counter(PerformanceCounter[][][] gpuCounters)
         {
             float total = 0;
             PerformanceCounterCategory category;
-            // If GetMainGPUInfo fails, curr_device keeps the previous device's name, or " " for
+            // If GetMainGPUInfo fails, curr_device keeps the previous device's LUID, or " " for
             // the first device.
             string curr_device = " ";
             TestReadDeviceProperty test = new TestReadDeviceProperty();
-            string _friendlyName = null;
+            string adapterLuid = null;
 
             for (int deviceCounter = 0; deviceCounter < MainWindow.gpu_count; deviceCounter++)
             {
                 // Get the main GPU info
-                if (test.GetMainGPUInfo(gpuDeviceIndex[deviceCounter], out _friendlyName))
+                if (test.GetMainGPUInfo(gpuDeviceIndex[deviceCounter], out adapterLuid))
                 {
-                    curr_device = _friendlyName;
+                    curr_device = adapterLuid;
                 }
                 try
                 {

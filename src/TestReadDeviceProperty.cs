@@ -27,11 +27,11 @@ namespace CreatorHub_2024
         /// <summary>
         /// True, with the "luid_0x…_0x…" part of this adapter's counter instance names.
         /// </summary>
-        public bool GetMainGPUInfo(int deviceIndex, out string friendlyName)
+        public bool GetMainGPUInfo(int deviceIndex, out string adapterLuid)
         {
-            friendlyName = null;
+            adapterLuid = null;
             if (AdapterDescription(deviceIndex, out string luid) == null) return false;
-            friendlyName = luid;
+            adapterLuid = luid;
             return true;
         }
 

@@ -25,10 +25,10 @@ namespace CreatorHub_2024.assets
             Checking_Label.Visibility = Visibility.Hidden;
 
             //取得軟體版本標籤的格式字串
-            String modelName = Application.Current.Resources["Setting_Version"].ToString();
+            String versionFormat = Application.Current.Resources["Setting_Version"].ToString();
 
             // 更新標籤內容
-            CurrentVersion_Label.Content = string.Format(modelName, version.ToString());
+            CurrentVersion_Label.Content = string.Format(versionFormat, version.ToString());
             ExitButton.IsEnabled = true;
 
             // Dimming is added on Loaded and removed on Closed, so each open has one matching
